@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class gas_system : MonoBehaviour
+{
+}

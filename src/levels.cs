@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class levels : MonoBehaviour
+{
+	public GameObject current_mission;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class zone_lable : MonoBehaviour
+{
+}
