@@ -28,10 +28,7 @@ public static class Program
 		s.shoot();
 		Host.frame(scene.step);
 		Console.WriteLine("5. hit: engine life " + e.life + ", " + s.audio.AS.clip.name + " at pitch " + s.audio.AS.pitch.ToString("0.00"));
-		while(s.flight.boss_crash <= 0){
-			s.shoot();
-			Host.frame(scene.step);
-		}
+		s.down();
 		Console.WriteLine("5. engines exploded: best score " + Score.decod(s.player.max_score) + ", exhaust " + e.ExhaustParticles.emissionRate);
 		s.run(3.1f);
 		Console.WriteLine("6. plane down: photo " + s.photocam.shot_name + ", boss_crash " + s.flight.boss_crash + ", exhaust 3 s later " + e.ExhaustParticles.emissionRate);

@@ -133,6 +133,14 @@ public class scene
 		}
 	}
 
+	// Shoots until the plane is down.
+	public void down(){
+		for(int i = 0; i < 2000 & flight.boss_crash <= 0; i++){
+			shoot();
+			Host.frame(step);
+		}
+	}
+
 	public int[] engines_shown(){
 		return Enumerable.Range(0, 6).Where(i => plane.engines[i].EngineObject.activeSelf).ToArray();
 	}

@@ -73,7 +73,6 @@ namespace UnityEngine {
 		// Rotations are not composed, so the world angles are the local ones.
 		public Vector3 eulerAngles { get => localEulerAngles; set => localEulerAngles = value; }
 
-		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
 
 		public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();

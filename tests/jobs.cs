@@ -10,13 +10,6 @@ using Xunit;
 
 public class jobs
 {
-	internal static void down(scene s){
-		for(int i = 0; i < 2000 & s.flight.boss_crash <= 0; i++){
-			s.shoot();
-			Host.frame(scene.step);
-		}
-	}
-
 	[Fact]
 	public void services_copy_references_and_restore_lost_levels(){
 		scene s = new scene(3, RuntimePlatform.Android);
@@ -116,7 +109,7 @@ public class jobs
 	[Fact]
 	public void plane_down_prepares_one_photo_sets_boss_crash_and_stops_exhaust(){
 		scene s = new scene(1, RuntimePlatform.Android);
-		down(s);
+		s.down();
 		Assert.Equal("plane", s.photocam.shot_name);
 		Assert.Equal(0.01f, s.flight.boss_crash);
 		s.photocam.shot_name = null;
@@ -155,7 +148,7 @@ public class jobs
 		Host.frame(scene.step);
 		Assert.Equal(150, PlayGamesPlatform.Instance.scores["best_ride"]);
 
-		down(s);
+		s.down();
 		s.leaderboards.ReportMaxScore();
 		TextWriter console = Console.Out;
 		StringWriter shown = new StringWriter();
