@@ -1,9 +1,5 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using GooglePlayGames;
-using GooglePlayGames.BasicApi;
-using UnityEngine.SocialPlatforms.GameCenter;
-using UnityEngine.UI;
 
 
 public class Leaderboards : MonoBehaviour {
@@ -56,13 +52,12 @@ public class Leaderboards : MonoBehaviour {
 	public void ReportMaxScore()
 	{
 		if (GC_on) {
-			string leaderboardID = string.Empty;
-			leaderboardID = leaderboardID_android;
+			string leaderboardID = leaderboardID_android;
 			
-			int time = Score.decod (GameServices.Player.max_score);
-			Debug.Log ("Reporting score " + time + " on leaderboard " + leaderboardID);
+			int score = Score.decod (GameServices.Player.max_score);
+			Debug.Log ("Reporting score " + score + " on leaderboard " + leaderboardID);
         
-			Social.ReportScore(time, leaderboardID, (bool success) => {
+			Social.ReportScore(score, leaderboardID, (bool success) => {
 				Debug.Log(success ? "Reported score successfully" : "Failed to report score");
 			});
 		}

@@ -38,6 +38,3 @@ namespace GooglePlayGames {
 		public void SignOut() => authenticated = false;
 	}
 }
-
-// Named only in a using line of Leaderboards.
-namespace GooglePlayGames.BasicApi { public class PlayGamesClientConfiguration { } }

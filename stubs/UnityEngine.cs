@@ -248,7 +248,3 @@ namespace UnityEngine.SocialPlatforms {
 		void Authenticate(Action<bool> callback);
 	}
 }
-
-// Named only in using lines of the game's scripts.
-namespace UnityEngine.SocialPlatforms.GameCenter { public class GameCenterPlatform { } }
-namespace UnityEngine.UI { public class Text { } }
