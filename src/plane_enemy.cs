@@ -82,25 +82,25 @@ public class plane_enemy : MonoBehaviour {
 			
 			// Assumes engines holds at least six entries. Level 1 or below shows only engines 1
 			// and 4, level 2 shows 0, 2, 3 and 5, and higher levels show all six.
-			for(int noni = 0; noni < 6; noni++){
-				_engine xx = engines[noni];
-				xx.life = 20;
-				xx.hit = 1;
-				xx.ExhaustParticles.emissionRate = 0;
-				xx.vint.gameObject.SetActive(true);
+			for(int i = 0; i < 6; i++){
+				_engine engine = engines[i];
+				engine.life = 20;
+				engine.hit = 1;
+				engine.ExhaustParticles.emissionRate = 0;
+				engine.vint.gameObject.SetActive(true);
 				
-				xx.EngineObject.SetActive(false);
+				engine.EngineObject.SetActive(false);
 				
-				if((noni == 0 || noni == (6 - 1)) & lvl_plane > 1){
-					xx.EngineObject.SetActive(true);
+				if((i == 0 || i == 5) & lvl_plane > 1){
+					engine.EngineObject.SetActive(true);
 				}
 
-				if((noni == 1 || noni == (5 - 1)) & lvl_plane != 2){
-					xx.EngineObject.SetActive(true);
+				if((i == 1 || i == 4) & lvl_plane != 2){
+					engine.EngineObject.SetActive(true);
 				}
 				
-				if((noni == 3 || noni == 2) & lvl_plane > 1){
-					xx.EngineObject.SetActive(true);
+				if((i == 3 || i == 2) & lvl_plane > 1){
+					engine.EngineObject.SetActive(true);
 				}
 			}
 		}
@@ -143,7 +143,7 @@ public class plane_enemy : MonoBehaviour {
 
 		// The plane is targetable only while its height is between -0.5 and 1.05 and it is less
 		// than 10 units ahead of the bike in x.
-		if(transform.position.y > (0 - 0.5f) & transform.position.y < (0 + 1f + 0.05f) &
+		if(transform.position.y > -0.5f & transform.position.y < 1.05f &
 		   transform.position.x - 10 < GameServices.Player.HeroBikeT.position.x & transform.position.x > GameServices.Player.HeroBikeT.position.x){
 
 			tag_str = "ene_target";
@@ -153,7 +153,7 @@ public class plane_enemy : MonoBehaviour {
 			} else {
 				// Without shot_enable, the timer settles at 2.5, so the turret is raised but never
 				// aims or fires.
-				if(turrel_timer > (2.5f)){
+				if(turrel_timer > 2.5f){
 					turrel_timer = Mathf.Clamp(turrel_timer - Time.deltaTime * 5, 2.5f, 4);
 				} else {
 					turrel_timer = Mathf.Clamp(turrel_timer + Time.deltaTime * 5, -1, 2.5f);
@@ -165,7 +165,6 @@ public class plane_enemy : MonoBehaviour {
 
 
 
-		float turrel_timer_clamp = Mathf.Clamp01(turrel_timer);
 		// Aiming only starts once the timer passes 3. At 5 per second, the climb from 3 to 4 takes
 		// 0.2 s.
 		float turrel_rot_timer_clamp = Mathf.Clamp01(turrel_timer - 3);
@@ -289,7 +288,7 @@ public class plane_enemy : MonoBehaviour {
 		if(GameServices.cam_root){
 			float volume_max = 0;
 
-			if(engines_count > 0 & transform.position.z > (0 - 5) & transform.position.z < (0 + 5)){
+			if(engines_count > 0 & transform.position.z > -5 & transform.position.z < 5){
 				// At full volume when level with the camera in x, the hum reaches silence about
 				// 13.3 units away.
 				volume_max = Mathf.Clamp01(1 - Mathf.Abs(transform.position.x - GameServices.cam_root.transform.position.x) * 0.075f);
